@@ -243,6 +243,7 @@ public class GameController : MonoBehaviour
             displayIconSpace[currentSpace].GetComponent<SpriteRenderer>().enabled = false;
             knifeObj.transform.parent.transform.position = correspondingVectorsToStab[currentSpace];
             knifeObj.GetComponent<Animator>().Play("Slam Knife");
+            yourScore++;
             SetNextLetter();
         }
 
