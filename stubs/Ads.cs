@@ -59,9 +59,7 @@ namespace UnityEngine.Advertisements
 
         public static class Banner
         {
-            public static string shown;
-
-            public static void Show(string placementId) => shown = placementId;
+            public static void Show(string placementId) { }
         }
     }
 }
