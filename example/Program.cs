@@ -162,11 +162,10 @@ public static class Example
             default:
                 return "unknown command or bad argument: " + line;
         }
-        string scene = Engine.activeScene;
         Engine.Frame(frameLength);
         Input.touchCount = 0;
         Input.buttonsHeld.Clear();
-        if (Engine.activeScene != scene)
+        if (game == null)
         {
             Engine.Frame(frameLength);
         }

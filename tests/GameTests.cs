@@ -140,6 +140,7 @@ public class GameTests
     [Fact]
     public void J6_AChosenThemeSwapsInItsPackageKnifeAndTableHit()
     {
+        Example.Run("call LoadSceneWithProvidedName Game Scene");
         Example.Run("theme Pirate");
         Example.Run("call LoadSceneWithProvidedName Game Scene");
         ThemeClass pirate = Example.themes.GetChosenTheme();
