@@ -424,7 +424,7 @@ public class GameController : MonoBehaviour
 
 
             }
-            else
+            else if (tl.listOfThemes.Exists(theme => PlayerPrefs.GetInt(theme.saveName, 0) == 0))
             {
 
                 // spin again
@@ -452,10 +452,11 @@ public class GameController : MonoBehaviour
 
         PlayerPrefs.SetInt("AmountOfCoins", PlayerPrefs.GetInt("AmountOfCoins", 0) + 20);
 
+        currentlyAddingCoins -= 20;
+
         if (currentlyAddingCoins > 0)
         {
 
-            currentlyAddingCoins -= 20;
             Invoke("AddCoinsToScore",0.1f);
 
         }
@@ -491,10 +492,10 @@ public class GameController : MonoBehaviour
         foreach (ThemeClass tc in tl.listOfThemes)
         {
 
-            if (PlayerPrefs.GetInt(tc.saveName, 1) == 0)
+            if (PlayerPrefs.GetInt(tc.saveName, 0) == 0)
             {
 
-                if (tc.themeName == "Classic")
+                if (tc.themeName != "Classic")
                 {
                     return true;
                 }

@@ -180,20 +180,21 @@ public class GameTests
         Example.Run("call LoadSceneWithProvidedName First");
         Assert.Equal("Game Scene", Engine.activeScene);
         Example.Run("wait 1");
-        Assert.Equal(120, PlayerPrefs.GetInt("AmountOfCoins", 0));
+        Assert.Equal(100, PlayerPrefs.GetInt("AmountOfCoins", 0));
         Assert.True(game.coinGameObject.transform.parent.childCount > 1);
         Example.Run("call LoadSceneWithProvidedName First");
         Assert.Equal("First", Engine.activeScene);
 
         PlayRound(target);
         Assert.Null(Message);
-        Assert.Equal(120, PlayerPrefs.GetInt("AmountOfCoins", 0));
+        Assert.Equal(100, PlayerPrefs.GetInt("AmountOfCoins", 0));
     }
 
     [Fact]
     public void J8_J9_ThemeRewardsUnlockSchoolFirstThenAnotherAndTheQuestionsAnswer()
     {
-        Assert.Contains("CheckIfThereAreThemesLeftToEarn returned False", Example.Run("call CheckIfThereAreThemesLeftToEarn"));
+        PlayerPrefs.SetInt("HasClassicTheme", 1);
+        Assert.Contains("CheckIfThereAreThemesLeftToEarn returned True", Example.Run("call CheckIfThereAreThemesLeftToEarn"));
         Assert.Contains("GetRippleModeOn returned True", Example.Run("call GetRippleModeOn"));
 
         Example.Run("call GrantThemeReward");
@@ -201,6 +202,7 @@ public class GameTests
         Example.Run("call GrantThemeReward");
         Example.Run("call GrantThemeReward");
         Assert.All(Example.themes.listOfThemes, theme => Assert.Equal(1, PlayerPrefs.GetInt(theme.saveName, 0)));
+        Assert.Contains("CheckIfThereAreThemesLeftToEarn returned False", Example.Run("call CheckIfThereAreThemesLeftToEarn"));
     }
 
     [Fact]
