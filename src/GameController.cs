@@ -424,7 +424,7 @@ public class GameController : MonoBehaviour
 
 
             }
-            else if (tl.listOfThemes.Exists(theme => PlayerPrefs.GetInt(theme.saveName, 0) == 0))
+            else if (tl.listOfThemes.Exists(tc => PlayerPrefs.GetInt(tc.saveName, 0) == 0))
             {
 
                 // spin again
