@@ -167,8 +167,6 @@ public class GameController : MonoBehaviour
                     StabKnife();
 
                 }
-
-                float lossyscale = displayIconSpace[currentSpace].transform.lossyScale.x;
             }
         }
 

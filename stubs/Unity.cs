@@ -148,8 +148,6 @@ namespace UnityEngine
             set => localEulerAngles = parent == null ? value : value - parent.eulerAngles;
         }
 
-        public Vector3 lossyScale => parent == null ? localScale : new Vector3(parent.lossyScale.x * localScale.x, parent.lossyScale.y * localScale.y, parent.lossyScale.z * localScale.z);
-
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
