@@ -54,7 +54,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J1_TouchOnFirstAndThePromptButtonInGameSceneBeginTheRound()
+    public void TouchOnFirstAndThePromptButtonInGameSceneBeginTheRound()
     {
         Example.Run("touch");
         Assert.False(game.PressThistoBegin.activeSelf);
@@ -73,7 +73,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_TheMatchingButtonStabsTheLitSpotAndDrawsTheNextTurn()
+    public void TheMatchingButtonStabsTheLitSpotAndDrawsTheNextTurn()
     {
         Begin();
         int spot = game.currentSpace;
@@ -95,7 +95,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_J10_AWrongButtonLosesAndTheGameOverScreenFollowsASecondLater()
+    public void AWrongButtonLosesAndTheGameOverScreenFollowsASecondLater()
     {
         Begin();
         Score(3);
@@ -115,7 +115,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_J5_LeavingTheGameOverScreenLoadsTheSceneThatShowsTheSavedHighScore()
+    public void LeavingTheGameOverScreenLoadsTheSceneThatShowsTheSavedHighScore()
     {
         PlayRound(2);
         Example.Run("button A");
@@ -138,7 +138,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_AChosenThemeSwapsInItsPackageKnifeAndTableHit()
+    public void AChosenThemeSwapsInItsPackageKnifeAndTableHit()
     {
         Example.Run("call LoadSceneWithProvidedName Game Scene");
         Example.Run("theme Pirate");
@@ -163,7 +163,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_TheDailyRewardComesOnceADayAndNotBelowItsTarget()
+    public void TheDailyRewardComesOnceADayAndNotBelowItsTarget()
     {
         int target = Example.themes.GetComponent<DailyChallengeHandler>().dailyTargetScore;
         PlayRound(target - 1);
@@ -191,7 +191,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_J9_ThemeRewardsUnlockSchoolFirstThenAnotherAndTheQuestionsAnswer()
+    public void ThemeRewardsUnlockSchoolFirstThenAnotherAndTheQuestionsAnswer()
     {
         PlayerPrefs.SetInt("HasClassicTheme", 1);
         Assert.Contains("CheckIfThereAreThemesLeftToEarn returned True", Example.Run("call CheckIfThereAreThemesLeftToEarn"));
